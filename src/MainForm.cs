@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Windows.Forms;
@@ -52,8 +53,7 @@ internal sealed class MainForm : Form
         using var web = new WebClient();
         var manifest = JsonConvert.DeserializeObject<IntegrityManifest>(web.DownloadString(config.ManifestUrl));
         var result = Check(manifest, gameDir);
-        result.Missing.AddRange(result.Modified);
-        foreach (var file in result.Missing)
+        foreach (var file in result.Missing.Concat(result.Modified))
         {
             var path = Path.Combine(gameDir, file);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
